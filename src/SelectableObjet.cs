@@ -61,9 +61,7 @@ public class SelectableObjet : MonoBehaviour
 
             // Small animation on click
             Debug.Log("Clicked " + gameObject.name);
-            // The z term adds 1 to the z scale, e.g. 1 becomes 2; ResetScale adds 1 again rather
-            // than undoing it.
-            gameObject.transform.localScale += new Vector3(scaleSize, scaleSize, 1);
+            gameObject.transform.localScale += new Vector3(scaleSize, scaleSize, 0);
             isClicked = true;
 
             // Process Dialog
@@ -78,6 +76,6 @@ public class SelectableObjet : MonoBehaviour
     {
         // Shrinks by scaleSize in x and y, e.g. 1.2 back to 1, so it must follow exactly one click
         // growth.
-        gameObject.transform.localScale += new Vector3(-scaleSize, -scaleSize, 1);
+        gameObject.transform.localScale += new Vector3(-scaleSize, -scaleSize, 0);
     }
 }
