@@ -153,16 +153,17 @@ public static class Host
     }
 
     /// <summary>
-    /// Runs frames, and one more where the last loaded a scene, so that the new scene has started.
+    /// Runs frames, and one more where the last left a Start due, so that a new scene or a menu
+    /// just shown has started.
     /// </summary>
     static void Frames(int count)
     {
-        bool loaded = false;
+        bool due = false;
         for (int i = 0; i < count; i++)
         {
-            loaded = Engine.Frame(1f / FramesPerSecond);
+            due = Engine.Frame(1f / FramesPerSecond);
         }
-        if (loaded)
+        if (due)
         {
             Engine.Frame(1f / FramesPerSecond);
         }

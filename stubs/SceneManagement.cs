@@ -62,19 +62,18 @@ public static class SceneManager
     }
 
     /// <summary>
-    /// Destroys what is not kept and builds the pending scene. True if there was one.
+    /// Destroys what is not kept and builds the pending scene, if there is one.
     /// </summary>
-    internal static bool LoadPending()
+    internal static void LoadPending()
     {
         if (pending == null)
         {
-            return false;
+            return;
         }
         Engine.Unload();
         active.name = pending;
         pending = null;
         builders[active.name]();
-        return true;
     }
 
     /// <summary>

@@ -450,7 +450,7 @@ public static class Engine
     }
 
     /// <summary>
-    /// Runs one frame: Start, Update, coroutines, then a scene load. True if it loaded a scene.
+    /// Runs one frame: Start, Update, coroutines, then a scene load. True if a Start is still due.
     /// </summary>
     public static bool Frame(float deltaTime)
     {
@@ -481,7 +481,9 @@ public static class Engine
             }
         }
         Input.down.Clear();
-        return SceneManagement.SceneManager.LoadPending();
+        SceneManagement.SceneManager.LoadPending();
+        // A new scene, or an object shown in this frame, waits for its Start.
+        return live.Where(o => o.activeSelf).SelectMany(o => o.components).OfType<MonoBehaviour>().Any(b => b.enabled && !b.started);
     }
 
     /// <summary>
