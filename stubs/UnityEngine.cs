@@ -31,7 +31,7 @@ public class Object
     /// </summary>
     public static T FindObjectOfType<T>() where T : Object
     {
-        return Engine.live.Where(o => o.activeSelf).SelectMany(o => o.components).OfType<T>().FirstOrDefault();
+        return Engine.Active<T>().FirstOrDefault();
     }
 }
 
@@ -483,7 +483,15 @@ public static class Engine
         Input.down.Clear();
         SceneManagement.SceneManager.LoadPending();
         // A new scene, or an object shown in this frame, waits for its Start.
-        return live.Where(o => o.activeSelf).SelectMany(o => o.components).OfType<MonoBehaviour>().Any(b => b.enabled && !b.started);
+        return Active<MonoBehaviour>().Any(b => b.enabled && !b.started);
+    }
+
+    /// <summary>
+    /// Components of type T on active live objects, in order.
+    /// </summary>
+    internal static IEnumerable<T> Active<T>()
+    {
+        return live.Where(o => o.activeSelf).SelectMany(o => o.components).OfType<T>();
     }
 
     /// <summary>
