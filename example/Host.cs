@@ -3,6 +3,7 @@
 using System;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -39,12 +40,12 @@ public static class Host
     /// </summary>
     public static void Launch()
     {
-        // A new run of the program: no object, scene or event handler of an earlier one.
+        // A new run of the program: no object, scene, event handler or manager of an earlier one.
         Engine.Reset();
-        EventSystem.OnDialogueEnd = null;
-        EventSystem.OnGameStart = null;
-        EventSystem.OnGameEnd = null;
-        EventSystem.OnGameClick = null;
+        foreach (FieldInfo field in typeof(EventSystem).Assembly.GetTypes().SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)))
+        {
+            field.SetValue(null, null);
+        }
         SceneManager.AddScene("MainMenu", MainMenu);
         SceneManager.AddScene("Game", GameScene);
         SceneManager.AddScene("Ending", () => new GameObject("The game is over"));

@@ -63,8 +63,8 @@ public class DialogueManager : MonoBehaviour
 
         // We don't want an event for the first dialogue call.
         throwEvent = false;
-        // The flag is cleared only for this call; the first time ShowDialogueNextLine runs out of
-        // lines it sets it back, so later dialogues raise the event.
+        // The flag is cleared only for this dialogue; ShowDialogue sets it for any other, so later
+        // dialogues raise the event.
         ShowDialogue(startDialogue);
     }
     
@@ -76,6 +76,8 @@ public class DialogueManager : MonoBehaviour
     {
         // Set Data
         currentLine = 0;
+        // Only the start dialogue closes without an event, also when an objet's dialogue replaces it.
+        throwEvent = dialogue != startDialogue;
         // A dialogue needs at least one line, since line 0 is read without a length check.
         currentDialogue = dialogue;
 

@@ -8,11 +8,22 @@ using UnityEngine.SceneManagement;
 public class GameManager : MonoBehaviour
 {
     /// <summary>
-    /// Subscribes once per instance; a second GameManager in a reloaded scene would also subscribe
-    /// and load the ending twice.
+    /// The GameManager that persists, null until the first one starts.
+    /// </summary>
+    private static GameManager instance;
+
+    /// <summary>
+    /// Only the first GameManager persists and subscribes; a copy in a reloaded scene stays idle and
+    /// is unloaded with that scene.
     /// </summary>
     void Start()
     {
+        if (instance != null)
+        {
+            return;
+        }
+        instance = this;
+
         // Persists throughout scenes.
         DontDestroyOnLoad(this.gameObject);
         // Needed in case we want to check for the gameEnd iteration

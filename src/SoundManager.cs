@@ -32,11 +32,22 @@ public class SoundManager : MonoBehaviour
     private AudioSource _audioSource;
 
     /// <summary>
-    /// A duplicate SoundManager in a reloaded scene would persist too and register a second set of
-    /// handlers.
+    /// The SoundManager that persists, null until the first one starts.
+    /// </summary>
+    private static SoundManager _instance;
+
+    /// <summary>
+    /// Only the first SoundManager persists and registers handlers; a copy in a reloaded scene stays
+    /// idle and is unloaded with that scene.
     /// </summary>
     private void Start()
     {
+        if (_instance != null)
+        {
+            return;
+        }
+        _instance = this;
+
         // Persists throughout scenes so all scenes can use its audiosource component.
         DontDestroyOnLoad(this.gameObject);
         // Guaranteed present by RequireComponent, unlike clickSource which must be assigned in the

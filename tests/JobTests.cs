@@ -144,12 +144,16 @@ public class JobTests
     }
 
     /// <summary>
-    /// Job 5: closing an objet's dialogue shrinks and locks it and unlocks the next one.
+    /// Job 5: closing an objet's dialogue shrinks and locks it and unlocks the next one, also when
+    /// the objet was clicked while the start dialogue showed.
     /// </summary>
-    [Fact]
-    public void ClosingAnObjetsDialogueShrinksAndLocksItAndUnlocksTheNext()
+    [Theory]
+    [InlineData("click Next", "click Next", "mouse Clock", "click Next")]
+    [InlineData("mouse Clock", "click Next")]
+    public void ClosingAnObjetsDialogueShrinksAndLocksItAndUnlocksTheNext(params string[] commands)
     {
-        Launch("click Start", "click Next", "click Next", "mouse " + Objets[0].gameObject.name, "click Next");
+        Launch("click Start");
+        Play(commands);
         Assert.Equal(One, Objets[0].gameObject.transform.localScale);
         Assert.Equal(new[] { false, true, false }, System.Array.ConvertAll(Objets, o => o.enabled));
     }
