@@ -80,7 +80,7 @@ public class JobTests
     }
 
     /// <summary>
-    /// Job 1: the menu music plays from launch; Start clicks, switches the music and loads the game.
+    /// The menu music plays from launch; Start clicks, switches the music and loads the game.
     /// </summary>
     [Fact]
     public void StartSwitchesToTheGameMusicAndLoadsTheGame()
@@ -94,7 +94,7 @@ public class JobTests
     }
 
     /// <summary>
-    /// Job 2: the main menu's Exit clicks and quits.
+    /// The main menu's Exit clicks and quits.
     /// </summary>
     [Fact]
     public void MainMenuExitClicksAndQuits()
@@ -105,7 +105,7 @@ public class JobTests
     }
 
     /// <summary>
-    /// Job 3: Next shows each line of the start dialogue, then hides the box and moves no objet on.
+    /// Next shows each line of the start dialogue, then hides the box and moves no objet on.
     /// </summary>
     [Fact]
     public void StartDialogueShowsEachLineThenClosesWithoutMovingOn()
@@ -121,7 +121,7 @@ public class JobTests
     }
 
     /// <summary>
-    /// Job 4: a locked objet, or a second click, does nothing; the current one clicks, grows and talks.
+    /// A locked objet, or a second click, does nothing; the current one clicks, grows and talks.
     /// </summary>
     [Fact]
     public void OnlyTheCurrentObjetAnswersItsFirstClick()
@@ -144,7 +144,7 @@ public class JobTests
     }
 
     /// <summary>
-    /// Job 5: closing an objet's dialogue shrinks and locks it and unlocks the next one, also when
+    /// Closing an objet's dialogue shrinks and locks it and unlocks the next one, also when
     /// the objet was clicked while the start dialogue showed.
     /// </summary>
     [Theory]
@@ -159,7 +159,7 @@ public class JobTests
     }
 
     /// <summary>
-    /// Job 6: the last dialogue stops the music and loads "Ending"; "MainMenu" is back 20 s later.
+    /// The last dialogue stops the music and loads "Ending"; "MainMenu" is back 20 s later.
     /// </summary>
     [Fact]
     public void ClosingTheLastDialogueEndsTheGameAndTheMenuIsBackAfter20Seconds()
@@ -183,7 +183,7 @@ public class JobTests
     }
 
     /// <summary>
-    /// Job 7: Escape shows the pause menu, and Escape again hides it.
+    /// Escape shows the pause menu, and Escape again hides it.
     /// </summary>
     [Fact]
     public void EscapeShowsAndHidesThePauseMenu()
@@ -197,7 +197,7 @@ public class JobTests
     }
 
     /// <summary>
-    /// Job 8: the pause menu's exit button clicks and quits.
+    /// The pause menu's exit button clicks and quits.
     /// </summary>
     [Fact]
     public void PauseMenuExitClicksAndQuits()
